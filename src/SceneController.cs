@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base class of the scene controllers.
+/// </summary>
+public class SceneController : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+// Stand-in for the engine's Debug: the log goes to standard error.
+namespace UnityEngine;
+
+public static class Debug
+{
+    public static void Log(object message)
+    {
+        System.Console.Error.WriteLine(message);
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the engine's RaycastHit.
+namespace UnityEngine;
+
+public struct RaycastHit
+{
+    public BoxCollider collider;
+
+    public Transform transform => collider.transform;
+}

@@ -1,0 +1,69 @@
+// Stand-in for the engine's Rigidbody: a plain physics step. Bodies fall, land on the ground plane y = 0,
+// lose speed there and, once still, rest on a face of their box. Bodies do not touch each other.
+using System.Linq;
+
+namespace UnityEngine;
+
+public class Rigidbody : Component
+{
+    private const float Bounce = 0.3f;
+    private const float SlideKept = 0.95f;
+    private const float SpinKept = 0.9f;
+    private static readonly Quaternion[] QuarterTurns = Enumerable.Range(0, 64).Select(i => Quaternion.Euler(i % 4 * 90f, i / 4 % 4 * 90f, i / 16 * 90f)).ToArray();
+    public Vector3 velocity;
+    public Vector3 angularVelocity;
+
+    public void AddForce(Vector3 force, ForceMode mode)
+    {
+        velocity += force;
+    }
+
+    public void AddTorque(Vector3 torque, ForceMode mode)
+    {
+        angularVelocity += torque;
+    }
+
+    internal void Step(float deltaTime)
+    {
+        velocity += Physics.gravity * deltaTime;
+        transform.position += velocity * deltaTime;
+        float spin = angularVelocity.magnitude;
+        if (spin > 0f)
+        {
+            transform.rotation = Quaternion.AngleAxis(spin * deltaTime * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+        }
+        if (Lift() <= 0f)
+        {
+            return;
+        }
+        if (velocity.y < 0f)
+        {
+            velocity.y *= -Bounce;
+        }
+        velocity.x *= SlideKept;
+        velocity.z *= SlideKept;
+        angularVelocity *= SpinKept;
+        if (velocity.magnitude < 0.3f && angularVelocity.magnitude < 0.5f)
+        {
+            velocity = Vector3.zero;
+            angularVelocity = Vector3.zero;
+            var rotation = transform.rotation;
+            transform.rotation = QuarterTurns.OrderByDescending(q => Mathf.Abs(Quaternion.Dot(q, rotation))).First();
+            Lift();
+        }
+    }
+
+    private float Lift()
+    {
+        var box = GetComponent<BoxCollider>();
+        float lowest = float.MaxValue;
+        for (int i = 0; i < 8; i++)
+        {
+            var corner = new Vector3(box.size.x * ((i & 1) - 0.5f), box.size.y * ((i >> 1 & 1) - 0.5f), box.size.z * ((i >> 2 & 1) - 0.5f));
+            lowest = System.MathF.Min(lowest, (transform.position + transform.rotation * (box.center + corner)).y);
+        }
+        float lift = lowest < 0f ? -lowest : 0f;
+        transform.position += Vector3.up * lift;
+        return lift;
+    }
+}

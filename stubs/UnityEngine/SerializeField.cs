@@ -1,0 +1,7 @@
+// Stand-in for the engine's SerializeField: marks a private field that the scene sets.
+namespace UnityEngine;
+
+[System.AttributeUsage(System.AttributeTargets.Field)]
+public class SerializeField : System.Attribute
+{
+}
