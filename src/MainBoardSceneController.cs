@@ -560,10 +560,11 @@ public class MainBoardSceneController : SceneController
             ChangeLightsIntensity(PlayerPrefs.GetFloat("lightIntensity"));
             SwitchDisplayResultType(PlayerPrefs.GetInt("sum"));
         }
-        // White is applied first. On a first run the next call overwrites it with whatever
-        // GetColor returns for a missing key.
+        // White is applied first. ChangeLightColor saves the colour it applies, so the saved colour
+        // is read before that; on a first run GetColor returns white for the missing key.
+        var savedLightColor = PlayerPrefsX.GetColor("lightColor");
         ChangeLightColor(new Vector4(1f, 1f, 1f, 1f));
-        ChangeLightColor(PlayerPrefsX.GetColor("lightColor"));
+        ChangeLightColor(savedLightColor);
         var loadedJSONString = PlayerPrefs.GetString("SaveJson");
 
         if (string.IsNullOrEmpty(loadedJSONString) == false)
