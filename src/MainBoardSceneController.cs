@@ -34,9 +34,9 @@ public class MainBoardSceneController : SceneController
     public static int currentBackgroundIndex;
     /// <summary>
     /// Awake fetches the view and the input first because every subscription below dereferences
-    /// them. Lights must be collected before index 0 is read for the colour preview, and
-    /// OnGameBeingLoaded runs last so the restored state goes through handlers that are already
-    /// wired.
+    /// them. Lights must be collected before OnGameBeingLoaded puts the saved colour on them, and
+    /// that runs before index 0 is read for the colour preview and the sliders, so they show the
+    /// restored colour. The restored state goes through handlers that are already wired.
     /// </summary>
     private void Awake()
     {
@@ -68,12 +68,12 @@ public class MainBoardSceneController : SceneController
         _mainBoardView.onDeleteDiceSideMenuButtonEvent += DeleteDieThroughUI;
 
         AddAllLightsToList();
+        OnGameBeingLoaded();
         // This assumes the scene has at least one Light. With none, indexing the list throws.
         _mainBoardView.currentLightColor = _listOfGameLights[0].color;
         _mainBoardView.UpdateLightColorPreviews();
         _mainBoardView.UpdateLightsColorScrollValues();
         _mainBoardView.colorSettingsDone = true;
-        OnGameBeingLoaded();
     }
 
     private void Start()
@@ -367,9 +367,8 @@ public class MainBoardSceneController : SceneController
             for (int i = 0; i < _listOfExistingDicesComponents.Count; i++)
             {
                 _listOfExistingDicesComponents[i].CheckWrongSide();
-                // This measures the velocity projected on (1,1,1), not its magnitude. A die moving
-                // in negative directions gives a negative dot product and is treated as still.
-                if (Vector3.Dot(_listOfExistingDicesComponents[i].diceRigidBody.velocity, Vector3.one) <= 0.5f)
+                // A die counts as still when its speed is at most 0.5, whichever way it moves.
+                if (_listOfExistingDicesComponents[i].diceRigidBody.velocity.magnitude <= 0.5f)
                 {
                     check++;
                 }
@@ -558,6 +557,7 @@ public class MainBoardSceneController : SceneController
         else
         {
             ChangeLightsIntensity(PlayerPrefs.GetFloat("lightIntensity"));
+            _mainBoardView.lightIntensityScroll.value = PlayerPrefs.GetFloat("lightIntensity");
             SwitchDisplayResultType(PlayerPrefs.GetInt("sum"));
         }
         // White is applied first. ChangeLightColor saves the colour it applies, so the saved colour

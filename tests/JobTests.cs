@@ -42,12 +42,12 @@ public class JobTests : BoardTest
     [Fact]
     public void ListModeListsTheFacesAndTextDiceFollowTheNumbers()
     {
+        Run("tap 1", "press OpenDiceTypeMenu", "press ChangeDiceTypeButton 0", "press AddDiceButton");
         Lay(Dice[0], "4");
-        Lay(Dice[1], "1");
-        Run("press OpenDiceTypeMenu", "press ChangeDiceTypeButton 0", "press AddDiceButton");
-        Lay(Dice[2], "Maybe");
-        Run("press SwitchDisplayResultType 4", "wait 1");
-        Assert.Equal("4 | 1 | Maybe | ", Results);
+        Lay(Dice[1], "Maybe");
+        Lay(Dice[2], "Yes");
+        Run("press SwitchDisplayResultType 4", "wait 2");
+        Assert.Equal("4 | Maybe | Yes | ", Results);
     }
 
     [Fact]
