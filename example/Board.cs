@@ -150,7 +150,7 @@ public class Board
             _refferencesToDicePrefabs = new List<GameObject>
             {
                 Die(DiceType.Text, Vector3.one, true, "Yes", "Yes", "No", "No", "Maybe", "Maybe"),
-                Die(DiceType.D2, new Vector3(1f, 0.2f, 1f), false, "1", "2"),
+                Die(DiceType.D2, new Vector3(1f, 0.1f, 1f), false, "1", "2"),
                 Die(DiceType.D3, Vector3.one, false, "1", "1", "2", "2", "3", "3"),
                 Die(DiceType.D6, Vector3.one, false, "1", "6", "2", "5", "3", "4"),
             },

@@ -4,6 +4,4 @@ namespace UnityEngine;
 public struct RaycastHit
 {
     public BoxCollider collider;
-
-    public Transform transform => collider.transform;
 }

@@ -9,6 +9,7 @@ public class Rigidbody : Component
     private const float Bounce = 0.3f;
     private const float SlideKept = 0.95f;
     private const float SpinKept = 0.9f;
+    private const float TipRate = 40f;
     private static readonly Quaternion[] QuarterTurns = Enumerable.Range(0, 64).Select(i => Quaternion.Euler(i % 4 * 90f, i / 4 % 4 * 90f, i / 16 * 90f)).ToArray();
     public Vector3 velocity;
     public Vector3 angularVelocity;
@@ -32,10 +33,16 @@ public class Rigidbody : Component
         {
             transform.rotation = Quaternion.AngleAxis(spin * deltaTime * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
         }
-        if (Lift() <= 0f)
+        var corners = Corners();
+        float lowest = corners.Min(corner => corner.y);
+        if (lowest > 0f)
         {
             return;
         }
+        transform.position += Vector3.up * -lowest;
+        // The ground holds the body up under its lowest corners; held off centre, it tips over.
+        var contact = corners.Where(corner => corner.y < lowest + 0.01f).Aggregate(Vector3.zero, (sum, corner) => sum + corner) / corners.Count(corner => corner.y < lowest + 0.01f);
+        angularVelocity += Vector3.Cross(contact - (transform.position - Vector3.up * -lowest), Vector3.up) * (TipRate * deltaTime);
         if (velocity.y < 0f)
         {
             velocity.y *= -Bounce;
@@ -49,21 +56,13 @@ public class Rigidbody : Component
             angularVelocity = Vector3.zero;
             var rotation = transform.rotation;
             transform.rotation = QuarterTurns.OrderByDescending(q => Mathf.Abs(Quaternion.Dot(q, rotation))).First();
-            Lift();
+            transform.position += Vector3.up * -Corners().Min(corner => corner.y);
         }
     }
 
-    private float Lift()
+    private Vector3[] Corners()
     {
         var box = GetComponent<BoxCollider>();
-        float lowest = float.MaxValue;
-        for (int i = 0; i < 8; i++)
-        {
-            var corner = new Vector3(box.size.x * ((i & 1) - 0.5f), box.size.y * ((i >> 1 & 1) - 0.5f), box.size.z * ((i >> 2 & 1) - 0.5f));
-            lowest = System.MathF.Min(lowest, (transform.position + transform.rotation * (box.center + corner)).y);
-        }
-        float lift = lowest < 0f ? -lowest : 0f;
-        transform.position += Vector3.up * lift;
-        return lift;
+        return Enumerable.Range(0, 8).Select(i => transform.position + transform.rotation * (box.center + new Vector3(box.size.x * ((i & 1) - 0.5f), box.size.y * ((i >> 1 & 1) - 0.5f), box.size.z * ((i >> 2 & 1) - 0.5f)))).ToArray();
     }
 }

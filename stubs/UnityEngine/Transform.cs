@@ -43,8 +43,6 @@ public class Transform : Component, IEnumerable
         set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
     }
 
-    public Vector3 up => rotation * Vector3.up;
-
     public Transform Find(string childName)
     {
         return _children.Find(child => child.name == childName);

@@ -33,6 +33,8 @@ public struct Vector3
 
     public static float Dot(Vector3 a, Vector3 b) => N.Vector3.Dot(a, b);
 
+    public static Vector3 Cross(Vector3 a, Vector3 b) => N.Vector3.Cross(a, b);
+
     public static float Angle(Vector3 from, Vector3 to)
     {
         float cosine = Dot(from, to) / (from.magnitude * to.magnitude);
