@@ -83,11 +83,11 @@ public class Player
     private void Press(string method, string[] arguments)
     {
         var target = new MonoBehaviour[] { _board.view, _board.controller }.First(t => t.GetType().GetMethod(method) != null);
-        var parameters = target.GetType().GetMethod(method).GetParameters();
-        var values = parameters.Select((p, i) => i < arguments.Length ? Convert.ChangeType(arguments[i], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
+        var handler = target.GetType().GetMethod(method);
+        var values = handler.GetParameters().Select((p, i) => i < arguments.Length ? Convert.ChangeType(arguments[i], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
         try
         {
-            target.GetType().GetMethod(method).Invoke(target, values);
+            handler.Invoke(target, values);
         }
         catch (System.Reflection.TargetInvocationException e)
         {
