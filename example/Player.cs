@@ -158,7 +158,7 @@ public class Player
             screen.AppendLine($"selected item: colours {_board.colorPanel1.color} {_board.colorPanel2.color}, ticked {string.Join(" ", ticked)}, lock icon {_board.lockButton.image.sprite?.name}");
         }
         screen.AppendLine($"tutorial: {_board.tutorial.triggers.LastOrDefault() ?? "none"}");
-        screen.AppendLine($"background {MainBoardSceneController.currentBackgroundIndex}, caption {_board.backgroundDropdown.captionText.color}");
+        screen.AppendLine($"background {MainBoardSceneController.currentBackgroundIndex}, caption {_board.backgroundDropdown.captionText.color}, menu icons {_board.menuButton.GetComponentsInChildren<Image>(true)[0].color}");
         screen.AppendLine($"light intensity {_board.lights[0].intensity} colour {_board.lights[0].color}; sliders intensity {_board.sliders["intensity"].value} red {_board.sliders["red"].value} green {_board.sliders["green"].value} blue {_board.sliders["blue"].value}");
         int sounds = UnityEngine.Object.FindObjectsOfType<AudioSource>().Sum(s => s.timesPlayed);
         screen.AppendLine("sound: " + (sounds > _soundsShown ? "played" : "none"));

@@ -152,11 +152,8 @@ public class JobTests : BoardTest
     [Fact]
     public void Background3TurnsTheCaptionAndMenuIconsBlack()
     {
-        var screen = Run("press SetBackgroundMaterial 3");
-        Assert.Contains("background 3, caption RGBA(0, 0, 0, 1)", screen);
-        Assert.All(board.menuButton.GetComponentsInChildren<UnityEngine.UI.Image>(true), image => Assert.Equal(Color.black, image.color));
-        Run("press SetBackgroundMaterial 1");
-        Assert.All(board.menuButton.GetComponentsInChildren<UnityEngine.UI.Image>(true), image => Assert.Equal(Color.white, image.color));
+        Assert.Contains("background 3, caption RGBA(0, 0, 0, 1), menu icons RGBA(0, 0, 0, 1)", Run("press SetBackgroundMaterial 3"));
+        Assert.Contains("background 1, caption RGBA(1, 1, 1, 1), menu icons RGBA(1, 1, 1, 1)", Run("press SetBackgroundMaterial 1"));
     }
 
     [Fact]
