@@ -1,5 +1,6 @@
 // Stand-in for the engine's Rigidbody: a plain physics step. Bodies fall, land on the ground plane y = 0,
-// lose speed there and, once still, rest on a face of their box. Bodies do not touch each other.
+// lose speed there, tip over when held up off centre and, once still, rest on a face of their box.
+// Bodies do not touch each other.
 using System.Linq;
 
 namespace UnityEngine;
@@ -39,10 +40,11 @@ public class Rigidbody : Component
         {
             return;
         }
-        transform.position += Vector3.up * -lowest;
         // The ground holds the body up under its lowest corners; held off centre, it tips over.
-        var contact = corners.Where(corner => corner.y < lowest + 0.01f).Aggregate(Vector3.zero, (sum, corner) => sum + corner) / corners.Count(corner => corner.y < lowest + 0.01f);
-        angularVelocity += Vector3.Cross(contact - (transform.position - Vector3.up * -lowest), Vector3.up) * (TipRate * deltaTime);
+        var lowCorners = corners.Where(corner => corner.y < lowest + 0.01f).ToArray();
+        var contact = lowCorners.Aggregate(Vector3.zero, (sum, corner) => sum + corner) / lowCorners.Length;
+        angularVelocity += Vector3.Cross(contact - transform.position, Vector3.up) * (TipRate * deltaTime);
+        transform.position += Vector3.up * -lowest;
         if (velocity.y < 0f)
         {
             velocity.y *= -Bounce;
