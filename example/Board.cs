@@ -10,7 +10,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Board
 {
-    public readonly GameObject root = new GameObject("Board");
     public readonly MainBoardView view;
     public readonly MainBoardSceneController controller;
     public readonly List<Light> lights = new List<Light>();
@@ -27,20 +26,21 @@ public class Board
     public readonly GameObject menuButton;
     public readonly GameObject typeContent;
     public readonly Dictionary<string, GameObject> menus = new Dictionary<string, GameObject>();
+    private readonly GameObject _root = new GameObject("Board");
     private readonly GameObject _prefabs = new GameObject("Prefabs");
     private readonly Material _diceMaterial = new Material { name = "Dice" };
 
     public Board()
     {
-        root.SetActive(false);
+        _root.SetActive(false);
         _prefabs.SetActive(false);
-        var canvas = Node("Canvas", root.transform);
-        var camera = Make<Camera>("Main Camera", root.transform);
+        var canvas = Node("Canvas", _root.transform);
+        var camera = Make<Camera>("Main Camera", _root.transform);
         camera.orthographicSize = 10f;
         camera.transform.position = new Vector3(0f, 20f, 0f);
-        lights.Add(Make<Light>("Sun", root.transform));
-        lights.Add(Make<Light>("Fill", root.transform));
-        Make<InputScript>("Input", root.transform);
+        lights.Add(Make<Light>("Sun", _root.transform));
+        lights.Add(Make<Light>("Fill", _root.transform));
+        Make<InputScript>("Input", _root.transform);
 
         var palette = new List<Color> { Color.white, Color.black, new Color(0.8f, 0.1f, 0.1f), new Color(0.1f, 0.6f, 0.2f), new Color(0.1f, 0.3f, 0.9f), new Color(1f, 0.85f, 0.1f), new Color(0.6f, 0.2f, 0.8f), new Color(1f, 0.5f, 0f) };
         var backgroundSprites = new List<Sprite>();
@@ -55,9 +55,7 @@ public class Board
         var menuButtonImages = new List<Image>();
         foreach (var name in new[] { "Add", "Delete", "Options" })
         {
-            var button = Make<Button>(name, menuButton.transform);
-            button.image = button.gameObject.AddComponent<Image>();
-            menuButtonImages.Add(button.image);
+            menuButtonImages.Add(ImageButton(name, menuButton.transform).image);
         }
         typeContent = Node("Type Content", canvas);
         foreach (var type in System.Enum.GetNames(typeof(DiceType)))
@@ -72,15 +70,13 @@ public class Board
         menus["Selected Item"].AddComponent<Animator>();
         swatchesGrid = new GameObject("Swatches Grid", typeof(RectTransform)).transform as RectTransform;
         swatchesGrid.parent = menus["Swatches"].transform;
-        var swatchItem = Make<Button>("Swatch", _prefabs.transform);
-        swatchItem.image = swatchItem.gameObject.AddComponent<Image>();
+        var swatchItem = ImageButton("Swatch", _prefabs.transform);
         tutorial = Make<Animator>("Tutorial Overlay", canvas);
         results = Make<Text>("Results", canvas);
         swatchesHeader = Make<Text>("Swatches Header", menus["Swatches"].transform);
         colorPanel1 = Make<Image>("Dice Colour", menus["Selected Item"].transform);
         colorPanel2 = Make<Image>("Digits Colour", menus["Selected Item"].transform);
-        lockButton = Make<Button>("Lock", menus["Selected Item"].transform);
-        lockButton.image = lockButton.gameObject.AddComponent<Image>();
+        lockButton = ImageButton("Lock", menus["Selected Item"].transform);
         backgroundDropdown = Make<Dropdown>("Background", menus["Game Options"].transform);
         backgroundDropdown.image = backgroundDropdown.gameObject.AddComponent<Image>();
         backgroundDropdown.captionText = Make<Text>("Caption", backgroundDropdown.transform);
@@ -140,11 +136,11 @@ public class Board
         sliders["blue"].onValueChanged.AddListener(value => view.ChangeLightsColorScroll());
         audioCheckbox.onValueChanged.AddListener(isOn => view.SwitchAudioState());
 
-        var floor = Make<MeshRenderer>("Floor", root.transform);
+        var floor = Make<MeshRenderer>("Floor", _root.transform);
         floor.sharedMaterial = backgroundMaterials[0];
-        var center = Node("Center Of Board", root.transform).transform;
+        var center = Node("Center Of Board", _root.transform).transform;
         center.position = new Vector3(0f, 1f, 0f);
-        controller = Make<MainBoardSceneController>("Controller", root.transform);
+        controller = Make<MainBoardSceneController>("Controller", _root.transform);
         Serialize(controller, new
         {
             _refferencesToDicePrefabs = new List<GameObject>
@@ -165,7 +161,7 @@ public class Board
     /// </summary>
     public void Wake()
     {
-        root.SetActive(true);
+        _root.SetActive(true);
     }
 
     /// <summary>
@@ -224,6 +220,13 @@ public class Board
     private static T Make<T>(string name, Transform parent) where T : Component
     {
         return Node(name, parent).AddComponent<T>();
+    }
+
+    private static Button ImageButton(string name, Transform parent)
+    {
+        var button = Make<Button>(name, parent);
+        button.image = button.gameObject.AddComponent<Image>();
+        return button;
     }
 
     private static T Make<T>(string name, GameObject parent) where T : Component
