@@ -31,47 +31,55 @@ public class Player
     public bool Run(string command)
     {
         var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        switch (words[0])
+        // As the engine's event system does, a handler's exception is logged and the app goes on.
+        try
         {
-            case "press":
-                Press(words[1], words.Skip(2).ToArray());
-                break;
-            case "swatch":
-                _board.swatchesGrid.Cast<Transform>().ElementAt(int.Parse(words[1])).GetComponent<Button>().onClick.Invoke();
-                break;
-            case "slider":
-                _board.sliders[words[1]].value = Number(words[2]);
-                break;
-            case "toggle":
-                _board.audioCheckbox.isOn = words[2] == "on";
-                break;
-            case "tap":
-                Touch(words[1], 0f);
-                return true;
-            case "swipe":
-                Touch(words[1], words[2] == "up" ? Screen.height / 5f : -Screen.height / 5f);
-                return true;
-            case "shake":
-                Input.acceleration = new Vector3(3f, 0f, -1f);
-                Frames(1);
-                Input.acceleration = _tilt;
-                return true;
-            case "tilt":
-                _tilt = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
-                Input.acceleration = _tilt;
-                break;
-            case "key":
-                Input.keyDown = Enum.Parse<KeyCode>(words[1], true);
-                break;
-            case "wait":
-                Frames((int)(Number(words[1]) * FramesPerSecond));
-                return true;
-            case "pause":
-                EngineLoop.Pause();
-                return true;
-            case "quit":
-                EngineLoop.Quit();
-                return false;
+            switch (words[0])
+            {
+                case "press":
+                    Press(words[1], words.Skip(2).ToArray());
+                    break;
+                case "swatch":
+                    _board.swatchesGrid.Cast<Transform>().ElementAt(int.Parse(words[1])).GetComponent<Button>().onClick.Invoke();
+                    break;
+                case "slider":
+                    _board.sliders[words[1]].value = Number(words[2]);
+                    break;
+                case "toggle":
+                    _board.audioCheckbox.isOn = words[2] == "on";
+                    break;
+                case "tap":
+                    Touch(words[1], 0f);
+                    return true;
+                case "swipe":
+                    Touch(words[1], words[2] == "up" ? Screen.height / 5f : -Screen.height / 5f);
+                    return true;
+                case "shake":
+                    Input.acceleration = new Vector3(3f, 0f, -1f);
+                    Frames(1);
+                    Input.acceleration = _tilt;
+                    return true;
+                case "tilt":
+                    _tilt = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
+                    Input.acceleration = _tilt;
+                    break;
+                case "key":
+                    Input.keyDown = Enum.Parse<KeyCode>(words[1], true);
+                    break;
+                case "wait":
+                    Frames((int)(Number(words[1]) * FramesPerSecond));
+                    return true;
+                case "pause":
+                    EngineLoop.Pause();
+                    return true;
+                case "quit":
+                    EngineLoop.Quit();
+                    return false;
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.Log(e.InnerException ?? e);
         }
         Frames(1);
         return true;
@@ -85,14 +93,7 @@ public class Player
         var target = new MonoBehaviour[] { _board.view, _board.controller }.First(t => t.GetType().GetMethod(method) != null);
         var handler = target.GetType().GetMethod(method);
         var values = handler.GetParameters().Select((p, i) => i < arguments.Length ? Convert.ChangeType(arguments[i], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
-        try
-        {
-            handler.Invoke(target, values);
-        }
-        catch (System.Reflection.TargetInvocationException e)
-        {
-            Debug.Log(e.InnerException);
-        }
+        handler.Invoke(target, values);
     }
 
     /// <summary>
