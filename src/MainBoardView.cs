@@ -633,14 +633,15 @@ public class MainBoardView : MonoBehaviour
 
         // Each frame t grows by deltaTime / fadeTime, so with fadeTime 0.2 the fade lasts about
         // 0.2 seconds. Alpha runs from 1 - targetAlpha toward targetAlpha, so a target of 0 fades
-        // 1 to 0 and a target of 1 fades 0 to 1. The loop ends before t reaches 1, so the last
-        // value it sets can fall a little short of the target.
+        // 1 to 0 and a target of 1 fades 0 to 1. The loop ends before t reaches 1, so the target
+        // itself is set once it has ended.
         for (float t = 0f; t < 1f; t += Time.deltaTime / fadeTime)
         {
             float alpha = Mathf.Lerp(1 - targetAlpha, targetAlpha, t);
             Shader.SetGlobalFloat("ExtendedMenuButtonsOpacity", alpha);
             yield return null;
         }
+        Shader.SetGlobalFloat("ExtendedMenuButtonsOpacity", targetAlpha);
 
         if (targetAlpha <= 0 && _menuButton.activeInHierarchy)
         {
