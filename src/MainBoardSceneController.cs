@@ -359,10 +359,10 @@ public class MainBoardSceneController : SceneController
     /// </summary>
     IEnumerator CheckDicesInScene()
     {
-        int check = 0;
+        int stillDiceCount = 0;
         while (true)
         {
-            check = 0;
+            stillDiceCount = 0;
 
             for (int i = 0; i < _listOfExistingDicesComponents.Count; i++)
             {
@@ -370,11 +370,11 @@ public class MainBoardSceneController : SceneController
                 // A die counts as still when its speed is at most 0.5, whichever way it moves.
                 if (_listOfExistingDicesComponents[i].diceRigidBody.velocity.magnitude <= 0.5f)
                 {
-                    check++;
+                    stillDiceCount++;
                 }
             }
 
-            if (check == _listOfExistingDicesComponents.Count)
+            if (stillDiceCount == _listOfExistingDicesComponents.Count)
             {
                 CountDices();
             }
@@ -460,24 +460,24 @@ public class MainBoardSceneController : SceneController
 
     private void ChangeExistingDiceType()
     {
-        GameObject victim;
+        GameObject newDice;
         // This is the live transform, not a copy, so the original die itself is raised by one unit
         // before it is destroyed. The new die spawns at that raised spot.
         var initialTransform = _input.selectedObject.transform;
         initialTransform.position += Vector3.up;
         var sourceMaterial = _input.selectedObject.GetComponentInChildren<MeshRenderer>().material;
-        victim = Instantiate(_refferencesToDicePrefabs[_mainBoardView.diceTypeIndex], initialTransform.position, Quaternion.identity, _centerOfBoard);
-        var victimComponent = victim.GetComponent<DiceComponent>();
-        var newObjComponent = _input.selectedObject.GetComponent<DiceComponent>();
-        // Only the component fields are copied. sourceMaterial and victimMaterial are fetched but
+        newDice = Instantiate(_refferencesToDicePrefabs[_mainBoardView.diceTypeIndex], initialTransform.position, Quaternion.identity, _centerOfBoard);
+        var newDiceComponent = newDice.GetComponent<DiceComponent>();
+        var sourceComponent = _input.selectedObject.GetComponent<DiceComponent>();
+        // Only the component fields are copied. sourceMaterial and newDiceMaterial are fetched but
         // never used, so the material of the new die is not touched here.
-        victimComponent.bodyColor = newObjComponent.bodyColor;
-        victimComponent.digitsColor = newObjComponent.digitsColor;
-        var victimMaterial = victim.GetComponentInChildren<MeshRenderer>().material;
-        victimComponent.metallic = newObjComponent.metallic;
-        victimComponent.emissive = newObjComponent.emissive;
-        victimComponent.glossiness = newObjComponent.glossiness;
-        Debug.Log("Switched dice " + _input.selectedObject.name + " with a dice of type " + victim.name);
+        newDiceComponent.bodyColor = sourceComponent.bodyColor;
+        newDiceComponent.digitsColor = sourceComponent.digitsColor;
+        var newDiceMaterial = newDice.GetComponentInChildren<MeshRenderer>().material;
+        newDiceComponent.metallic = sourceComponent.metallic;
+        newDiceComponent.emissive = sourceComponent.emissive;
+        newDiceComponent.glossiness = sourceComponent.glossiness;
+        Debug.Log("Switched dice " + _input.selectedObject.name + " with a dice of type " + newDice.name);
         Destroy(_input.selectedObject);
     }
 
@@ -586,8 +586,8 @@ public class MainBoardSceneController : SceneController
     {
         foreach (var diceToSpawn in _refferencesToDicePrefabs)
         {
-            var diceType = diceToSpawn.GetComponent<DiceComponent>();
-            if (diceType.diceType == spawnType)
+            var prefabComponent = diceToSpawn.GetComponent<DiceComponent>();
+            if (prefabComponent.diceType == spawnType)
             {
                 var newObj = Instantiate(diceToSpawn, DisplacedSpawnPoint(), Quaternion.identity, _centerOfBoard);
                 var newObjComponent = newObj.GetComponent<DiceComponent>();
