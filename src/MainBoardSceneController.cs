@@ -563,7 +563,7 @@ public class MainBoardSceneController : SceneController
         // White is applied first. ChangeLightColor saves the colour it applies, so the saved colour
         // is read before that; on a first run GetColor returns white for the missing key.
         var savedLightColor = PlayerPrefsX.GetColor("lightColor");
-        ChangeLightColor(new Vector4(1f, 1f, 1f, 1f));
+        ChangeLightColor(Color.white);
         ChangeLightColor(savedLightColor);
         var loadedJSONString = PlayerPrefs.GetString("SaveJson");
 

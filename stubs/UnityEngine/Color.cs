@@ -20,7 +20,6 @@ public struct Color
     public static Color black => new Color(0f, 0f, 0f);
     public static Color gray => new Color(0.5f, 0.5f, 0.5f);
 
-    public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
     public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
     public static bool operator !=(Color x, Color y) => !(x == y);
 
