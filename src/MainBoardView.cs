@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using static DiceComponent;
 
 public class MainBoardView : MonoBehaviour
 {
@@ -22,7 +21,7 @@ public class MainBoardView : MonoBehaviour
     public ChangeLightsColor onChangeLightsColorEvent;
 
     public delegate void ChangeDiceColor(string shaderPropertyName, Color selectedColor);
-    public delegate void ChangeDiceFloatShaderProperty(string shaderPropertyName, float metalnessValue);
+    public delegate void ChangeDiceFloatShaderProperty(string shaderPropertyName, float newValue);
     public delegate void ChangeBackgroundMaterial(int materialIndex);
     public delegate void ChangeLightsIntensity(float intensity);
     public delegate void ChangeLightsColor(Color color);
@@ -99,7 +98,6 @@ public class MainBoardView : MonoBehaviour
     {
         tutorialAnimator = _tutorialOverlay.GetComponent<Animator>();
 
-        DiceComponent.palette = new List<Color>();
         // The palette refers to the same list the Inspector fills. Swatch indices stored on a die
         // (bodyColor, digitsColor) look up colours in this list.
         DiceComponent.palette = _colorVariationsList;
@@ -258,8 +256,8 @@ public class MainBoardView : MonoBehaviour
                 newButton.colors = colors;
                 // The index is copied into a fresh local for each item, so each listener keeps its
                 // own swatch index and not the shared counter's final value.
-                int _i = i++;
-                newButton.onClick.AddListener(delegate {GetNewColorForDiceButton(_i ); });
+                int swatchIndex = i++;
+                newButton.onClick.AddListener(delegate {GetNewColorForDiceButton(swatchIndex); });
             }
         }
     }
@@ -434,17 +432,16 @@ public class MainBoardView : MonoBehaviour
 
     public void GetNewColorForDiceButton(int index)
     {
-        int i = index;
         // Only "_DiceColor" and "_DigitsColor" store the swatch index on the die. Any other
         // property name still raises the colour event. A die must be selected, or the lookup on
         // selectedObject fails.
         if (shaderPropertyName == "_DiceColor")
         {
-            _input.selectedObject.GetComponent<DiceComponent>().bodyColor = i;
+            _input.selectedObject.GetComponent<DiceComponent>().bodyColor = index;
         }
         if (shaderPropertyName == "_DigitsColor")
         {
-            _input.selectedObject.GetComponent<DiceComponent>().digitsColor = i;
+            _input.selectedObject.GetComponent<DiceComponent>().digitsColor = index;
         }
 
         selectedColor = _colorVariationsList[index];
@@ -655,7 +652,7 @@ public class MainBoardView : MonoBehaviour
     {
         // The type name must match a child called "Type_" + type, and that child needs an "Item
         // Checkmark" child. Otherwise Find returns null and this throws.
-        var item = typeContent.transform.Find(("Type_" + type)).gameObject;
+        var item = typeContent.transform.Find("Type_" + type).gameObject;
         item.transform.Find("Item Checkmark").gameObject.SetActive(true);
     }
 
